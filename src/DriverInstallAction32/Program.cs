@@ -15,7 +15,7 @@ namespace DriverPackageInstallAction
         private const int DRIVER_PACKAGE_LEGACY_MODE = 0x00000010;
         private const int DRIVER_PACKAGE_DELETE_FILES = 0x00000020;
 
-        [DllImport ("DIFXApi.dll", CharSet = CharSet.Unicode)]
+        [DllImport ("DIFxAPI.dll", CharSet = CharSet.Unicode)]
         public static extern int DriverPackagePreinstall(string DriverPackageInfPath, int Flags);
 
         [DllImport ("DIFxAPI.dll", SetLastError = true, CharSet = CharSet.Auto)]
